@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds Program, then runs it under mono as a user would and checks what it prints and returns.
 cd "$(dirname "$0")/.." || exit 2
-dotnet build -nologo -v q Program.csproj > /dev/null || { dotnet build -nologo Program.csproj; echo "0 passed, 1 failed"; exit 1; }
+dotnet build -nologo -v q Program.csproj || { echo "0 passed, 1 failed"; exit 1; }
 bin=bin/Debug/net48 passed=0 failed=0
 
 check() # NAME RETURNCODE REGEX ARGS...: the program, given ARGS, returns RETURNCODE and prints REGEX in all
