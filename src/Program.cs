@@ -73,8 +73,14 @@ namespace PEInfo
             catch( Exception exc )
             {
                 // The caught exception is exposed under the name "Exception", so the error
-                // template refers to its members as {Exception.Message}.
-                var str = StringInterpolator.InterpolateWith( arguments.ErrorFormat, exc, "Exception", true );
+                // template refers to its members as {Exception.Message}, and the file without a
+                // name, so {Name} is the file's name.
+                var instances = new[]
+                {
+                    new NamedInstance( new FileInfo( arguments.FileName ), null ),
+                    new NamedInstance( exc, "Exception" )
+                };
+                var str = StringInterpolator.InterpolateWithAll( arguments.ErrorFormat, instances, true );
 
                 Console.Error.WriteLine( str );
 

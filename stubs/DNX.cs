@@ -94,10 +94,5 @@ namespace DNX.Helpers.Strings.Interpolation
                 throw new FormatException( "Nothing matches the placeholder " + match.Value );
             } );
         }
-
-        public static string InterpolateWith( string text, object instance, string name, bool leaveUnmatched )
-        {
-            return InterpolateWithAll( text, new[] { new NamedInstance( instance, name ) }, leaveUnmatched );
-        }
     }
 }

@@ -23,7 +23,7 @@ check "J2 version and PE placeholders" 0 "CommandLine\|True\|False" --Format "{F
 check "J3 missing file's full path" 2 "$PWD/missing\.exe
 Error: File does not exist" -e "{Exception.FileName}" missing.exe
 check "J4 no file name" 1 ".*required value.*--Format.*--ErrorFormat.*"
-check "not a PE image" 2 "\{Name\} - [^
+check "not a PE image" 2 "README\.md - [^
 ]+
 Error: .+" README.md
 
